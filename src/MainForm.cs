@@ -298,6 +298,7 @@ namespace LorneNia
 				if (DE.Properties["cn"].Value.ToString() != Cn) {
 					DE.Rename("cn=" + Cn);
 					ADSCP = DE.Children.Find(ADSCP.Name);
+					foreach (var g in ADGroups.Keys.ToList()) ADGroups[g] = DE.Children.Find(ADGroups[g].Name);
 				}
 
 				IsNew = false;
@@ -311,6 +312,7 @@ namespace LorneNia
 					Delete();
 				} else {
 					DE.RefreshCache();
+					Cn = DE.Properties["cn"].Value.ToString();
 					ADSCP.RefreshCache();
 					SyncSBI();
 					foreach (DirectoryEntry de in ADGroups.Values) {
