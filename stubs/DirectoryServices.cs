@@ -121,18 +121,29 @@ namespace System.DirectoryServices
 			return results;
 		}
 
-		// one connection an operation, bound with this entry's credentials
+		// one connection a server, kept open as ADSI keeps it, bound again when the credentials change
+		// (closing connections races the library's reader thread, whose exception ends the process)
+		static readonly Dictionary<string, LdapConnection> connections = new Dictionary<string, LdapConnection>();
+		static readonly Dictionary<string, string> boundAs = new Dictionary<string, string>();
+
 		void Ldap(Action<LdapConnection> op)
 		{
-			var conn = new LdapConnection();
+			string key = server ?? "", credentials = user + "\n" + pass;
+			LdapConnection conn;
 			try {
-				conn.Connect(server, 389);
-				conn.Bind(user, pass);
+				if (!connections.TryGetValue(key, out conn) || !conn.Connected) {
+					connections[key] = conn = new LdapConnection();
+					boundAs[key] = null;
+					conn.Connect(server, 389);
+				}
+				if (boundAs[key] != credentials) {
+					boundAs[key] = null;
+					conn.Bind(user, pass);
+					boundAs[key] = credentials;
+				}
 				op(conn);
 			} catch (LdapException e) {
 				throw new DirectoryServicesCOMException(e.LdapErrorMessage ?? e.Message, e);
-			} finally {
-				if (conn.Connected) conn.Disconnect();
 			}
 		}
 	}
