@@ -68,9 +68,11 @@ namespace LorneNia
 					icRoot = "ou=Telvitra-Context," + ldapRoot;;
 
 			var dr = NewDirEntry(ldapRoot);
-				DirectorySearcher dirSrch = new DirectorySearcher(dr, "(objectCategory=person)",
+				DirectorySearcher dirSrch = new DirectorySearcher(dr, "(&(objectCategory=person)(objectClass=user))",
 					new string[]{ "samAccountName", "distinguishedName" });
-				Dn2User = dirSrch.FindAll().Cast<SearchResult>().ToDictionary(
+				dirSrch.PageSize = 1000; // without it the server returns its first page only
+				using (var people = dirSrch.FindAll())
+				Dn2User = people.Cast<SearchResult>().ToDictionary(
 					r => r.Properties["distinguishedName"][0].ToString(), r => r.Properties["samAccountName"][0].ToString());
 				User2Dn = Dn2User.ToDictionary(kv => kv.Value, kv => kv.Key);
 
@@ -103,7 +105,8 @@ namespace LorneNia
 						Dn = entry.Properties["distinguishedName"][0].ToString()
 					};
 					dirSrch.SearchRoot.Path = LDAPPath(ADAuth.Server, db.Dn.ToString());
-					foreach (SearchResult dbr in dirSrch.FindAll()) {
+					using (var dbResults = dirSrch.FindAll())
+					foreach (SearchResult dbr in dbResults) {
 						string cn = dbr.Properties["cn"][0].ToString();
 						if (dbr.Properties["objectClass"].Contains("serviceConnectionPoint")) {
 							var prop = dbr.Properties["serviceClassName"];
@@ -117,6 +120,7 @@ namespace LorneNia
 					}
 					if (dbInited != null) dbInited(null, db);
 				}
+				entries.Dispose();
 
 				dirSrch.SearchRoot.Path = savedSearchRoot;
 			}
@@ -466,6 +470,7 @@ namespace LorneNia
 			lbDBs.Enabled = tbAdd.Enabled = tbDel.Enabled = tbRefresh.Enabled = arg;
 			tbSave.Enabled = tbCancel.Enabled = !arg;
 			dbProps.Refresh();
+			if (arg && lbDBs.SelectedIndex >= 0) lbDBs.Items[lbDBs.SelectedIndex] = lbDBs.SelectedItem; // re-display a name that Cancel reset
 			refreshUsers();
 		}
 
@@ -522,7 +527,7 @@ namespace LorneNia
 		private void lbDBs_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			var db = (dbProps.SelectedObject = lbDBs.SelectedItem) as DBEntry;
-			if (db == null) return;
+			if (db == null) { currDB = null; foreach (var lv in userLVs) lv.VirtualListSize = 0; return; }
 			currDB = db;
 			for (int i = 0; i < userLVs.Length; ++i) userLVs[i].VirtualListSize = db.Users[i].Length;
 			infoTitle.Text = String.Format("Details for [{0}]", db.Cn);

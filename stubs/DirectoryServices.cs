@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Novell.Directory.Ldap;
+using Novell.Directory.Ldap.Asn1;
 
 namespace System.DirectoryServices
 {
@@ -104,19 +105,29 @@ namespace System.DirectoryServices
 
 		public void RefreshCache() { props.Clear(); }
 
-		internal List<SearchResult> Search(string filter, List<string> attrs)
+		// a page size above 0 asks for the results page by page (the paged results control), until the server's cookie is empty
+		internal SearchResultCollection Search(string filter, List<string> attrs, int pageSize)
 		{
-			var results = new List<SearchResult>();
+			const string pagedResults = "1.2.840.113556.1.4.319";
+			var results = new SearchResultCollection();
 			Ldap(c => {
-				var found = c.Search(dn, LdapConnection.SCOPE_SUB, filter, attrs.ToArray(), false);
-				while (found.hasMore()) {
-					LdapEntry entry;
-					try { entry = found.next(); }
-					catch (LdapReferralException) { continue; } // AD's continuation references
-					var de = Relative(entry.DN);
-					foreach (string a in attrs) de.props[a] = new PropertyValueCollection(entry.getAttribute(a));
-					results.Add(new SearchResult(de));
-				}
+				var cons = c.SearchConstraints;
+				var cookie = new sbyte[0];
+				do {
+					if (pageSize > 0)
+						cons.setControls(new LdapControl(pagedResults, false, new Asn1Sequence(new Asn1Object[] { new Asn1Integer(pageSize), new Asn1OctetString(cookie) }, 2).getEncoding(new LBEREncoder())));
+					var found = c.Search(dn, LdapConnection.SCOPE_SUB, filter, attrs.ToArray(), false, cons);
+					while (found.hasMore()) {
+						LdapEntry entry;
+						try { entry = found.next(); }
+						catch (LdapReferralException) { continue; } // AD's continuation references
+						var de = Relative(entry.DN);
+						foreach (string a in attrs) de.props[a] = new PropertyValueCollection(entry.getAttribute(a));
+						results.Add(new SearchResult(de));
+					}
+					var paged = (found.ResponseControls ?? new LdapControl[0]).FirstOrDefault(ctl => ctl.ID == pagedResults);
+					cookie = paged == null ? new sbyte[0] : ((Asn1OctetString)((Asn1Sequence)new LBERDecoder().decode(paged.getValue())).get_Renamed(1)).byteValue();
+				} while (cookie.Length > 0);
 			});
 			return results;
 		}
@@ -216,9 +227,16 @@ namespace System.DirectoryServices
 		public DirectoryEntry SearchRoot { get; set; }
 		public string Filter { get; set; }
 		public List<string> PropertiesToLoad { get; private set; }
+		public int PageSize { get; set; }
 
 		// a subtree search from the root's current path
-		public List<SearchResult> FindAll() { return SearchRoot.Search(Filter, PropertiesToLoad); }
+		public SearchResultCollection FindAll() { return SearchRoot.Search(Filter, PropertiesToLoad, PageSize); }
+	}
+
+	// the results hold no unmanaged handle here, so disposing them has nothing to release
+	public class SearchResultCollection : List<SearchResult>, IDisposable
+	{
+		public void Dispose() { }
 	}
 
 	public class SearchResult

@@ -154,6 +154,7 @@ namespace LorneNia.Tests
 		public void LoginLoadsTheUsersAndEntriesAndSelectsTheFirst()
 		{
 			Seed("Sales");
+			Entry(Context).Children.Add("cn=Dave", "contact").CommitChanges(); // a person with no account name
 			Login();
 			var dbs = Field<ListBox>("lbDBs");
 			Assert.Equal(0, dbs.SelectedIndex);
@@ -280,6 +281,8 @@ namespace LorneNia.Tests
 			Assert.Equal("Confirm Deletion", Answer(DialogResult.OK, () => Click("tbDel")));
 			Assert.Empty(dbs.Items);
 			Assert.Throws<DirectoryServicesCOMException>(() => Entry("CN=Sales," + Context).NativeObject);
+			Assert.Equal(0, Field<ListView>("lbManager").VirtualListSize);
+			Assert.Null(Answer(DialogResult.OK, () => Click("tbDel")));
 		}
 
 		[Fact]
