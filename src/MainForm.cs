@@ -65,9 +65,9 @@ namespace LorneNia
 			{
 				DirectoryEntry rootDSE = NewDirEntry("RootDSE");
 				string ldapRoot = rootDSE.Properties["defaultNamingContext"][0].ToString(),
-					icRoot = "ou=Telvitra-Context," + ldapRoot;;
+					icRoot = "ou=Telvitra-Context," + ldapRoot;
 
-			var dr = NewDirEntry(ldapRoot);
+				var dr = NewDirEntry(ldapRoot);
 				DirectorySearcher dirSrch = new DirectorySearcher(dr, "(&(objectCategory=person)(objectClass=user))",
 					new string[]{ "samAccountName", "distinguishedName" });
 				dirSrch.PageSize = 1000; // without it the server returns its first page only
@@ -104,7 +104,7 @@ namespace LorneNia
 						Cn = entry.Properties["cn"][0].ToString(),
 						Dn = entry.Properties["distinguishedName"][0].ToString()
 					};
-					dirSrch.SearchRoot.Path = LDAPPath(ADAuth.Server, db.Dn.ToString());
+					dirSrch.SearchRoot.Path = LDAPPath(ADAuth.Server, db.Dn);
 					using (var dbResults = dirSrch.FindAll())
 					foreach (SearchResult dbr in dbResults) {
 						string cn = dbr.Properties["cn"][0].ToString();
@@ -542,7 +542,7 @@ namespace LorneNia
 			string dbType = menuItem.Tag.ToString();
 			var de = DBEntry.icRootDE.Children.Add("cn=New DB " + lbDBs.Items.Count, "container");
 			var ds = de.Children.Add("cn=scpDBInfo", "serviceConnectionPoint");
-			var db = new DBEntry { ADSCP = ds, DE = de, Cn = "New DB " + lbDBs.Items.Count, DBType = menuItem.Tag.ToString(), IsNew = true};
+			var db = new DBEntry { ADSCP = ds, DE = de, Cn = "New DB " + lbDBs.Items.Count, DBType = dbType, IsNew = true};
 
 			db.ChangesSaved += DBChangesSaved;
 			db.Deleted += DBEntryDeleted;
