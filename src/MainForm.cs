@@ -258,7 +258,7 @@ namespace LorneNia
 				_users[(int)GroupId.DataManager] = ADGroups[GroupId.DataManager].Properties["member"].Cast<string>().Select(s => Dn2User[s]).ToArray();
 				_users[(int)GroupId.Modeller] = ADGroups[GroupId.Modeller].Properties["member"].Cast<string>().Select(s => Dn2User[s]).ToArray();
 				_users[(int)GroupId.Viewer] = ADGroups[GroupId.Viewer].Properties["member"].Cast<string>().Select(s => Dn2User[s]).ToArray();
-				_users[(int)GroupId.DataManager - 1] = Dn2User.Values.ToArray();
+				_users[0] = Dn2User.Values.ToArray();
 			}
 
 			// link a named access group to a directory entry
@@ -516,7 +516,7 @@ namespace LorneNia
 		private void refreshUsers(bool modelChanged = false)
 		{
 			if (currDB == null) return;
-			for (int i = 0; i < 4; ++i)
+			for (int i = 0; i < userLVs.Length; ++i)
 			{
 				userLVs[i].VirtualListSize = currDB.Users[i].Count();
 				userLVs[i].Invalidate();
